@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+// Tests share the one engine, so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the start as its README command does: input lines in, what it prints out.</summary>
+static class Play
+{
+    /// <summary>A fresh run of the start with these lines.</summary>
+    public static string Run(params string[] lines) => Capture(() => { Program.Begin(); Array.ForEach(lines, Program.Command); });
+
+    /// <summary>More lines in the same run.</summary>
+    public static string More(params string[] lines) => Capture(() => Array.ForEach(lines, Program.Command));
+
+    static string Capture(Action act)
+    {
+        var console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>Every value printed as key=value, in order.</summary>
+    public static string[] Values(string output, string key) =>
+        Regex.Matches(output, @"(?<=\b" + key + @"=)(\([^)]*\)|\[[^\]]*\]|""[^""]*""|\S+)").Select(m => m.Value).ToArray();
+}
