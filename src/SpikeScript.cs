@@ -15,8 +15,8 @@ public class SpikeScript : MonoBehaviour
         //For death
         if (col.gameObject.tag == "Player")
         {
-            // Start the death routine on the player's component, not on this spike.
-            PlayerScript.playerScript.StartCoroutine(PlayerScript.playerScript.Death());
+            // Start the death routine on this spike: the player is turned off below, which would stop it there.
+            StartCoroutine(PlayerScript.playerScript.Death());
             // The analytics fields are set before RecordDeath, so that record carries this spike's
             // name, the level and the mode.
             PlayerScript.playerScript.analyticsObject.SendMessage("setKilledBy", gameObject.name);
