@@ -50,7 +50,7 @@ namespace UnityEngine
         /// </summary>
         public static void Load(int n)
         {
-            if (n < 0 || n >= scenes.Length)
+            if (n < 0 || n >= scenes.Length || scenes[n].build == null)
             {
                 Console.WriteLine("error: no scene " + n);
                 return;
@@ -154,14 +154,15 @@ namespace UnityEngine
         {
             if (g.destroyed)
                 return;
-            if (g.activeInHierarchy)
-                Toggle(g, false);
+            bool active = g.activeInHierarchy;
             g.transform.parent?.children.Remove(g.transform);
             foreach (var x in Tree(g).ToList())
             {
                 x.destroyed = true;
                 objects.Remove(x);
             }
+            if (active)
+                Toggle(g, false);
         }
 
         /// <summary>Takes a built object tree out of the scene, to be used only through Instantiate.</summary>
