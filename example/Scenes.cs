@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public static (string, Action)[] All => new (string, Action)[] { ("Menu", Menu), ("NormalGame", null), ("RandomGame", RandomGame) };
+    public static (string, Action)[] All => new (string, Action)[] { ("Menu", Menu), ("NormalGame", NormalGame), ("RandomGame", RandomGame), ("EndGame", EndGame) };
 
     const int Ground = 8;
     static GameControllerScript controller;
@@ -267,5 +267,73 @@ public static class Scenes
             Thresh(WreckingBall("WreckingBall1", 0, 4, controller.wreckingBalls, active: false), 3),
             Thresh(WreckingBall("WreckingBall2", 0, -4, controller.wreckingBalls, active: false), 3),
         };
+    }
+
+    /// <summary>Scene 1: the game part, the door, the joystick and 51 levels, each with two keys; hazards from level 2,
+    /// the tutorial on level 1 and the chick on level 51.</summary>
+    static void NormalGame()
+    {
+        GamePart();
+        var door = Obj("Door", 6, 0.01f);
+        var d = door.AddComponent<DoorScript_Progression>();
+        d.sr = door.AddComponent<SpriteRenderer>();
+        d.doorSprites = new[] { Art("doorClosed"), Art("doorOpen") };
+        d.col = Box(door, 0.8f, 1, trigger: true, offsetY: 0.5f);
+        d.sound = Sound("door");
+        d.spawnedSaws = controller.spawnedSaws;
+        d.sparkles = Obj("Sparkles", parent: door);
+        d.sparkleSys = d.sparkles.AddComponent<ParticleSystem>();
+        Obj("CNJoystick.Y").AddComponent<CNJoystick>();
+        var progression = Obj("Levels").AddComponent<LevelProgressionScript>();
+        progression.levels = new GameObject[51];
+        for (int n = 1; n <= 51; n++)
+        {
+            var level = progression.levels[n - 1] = Obj("Level" + n, parent: progression.gameObject, active: n == 1);
+            Key("Key1", true, door.transform, level, -6 + n % 5);
+            Key("Key2", false, door.transform, level, 3 - n % 4);
+            if (n > 1 && n < 51)
+                _ = ((n - 2) % 4) switch
+                {
+                    0 => Spike("Spike" + n, -1 - n % 3, n % 2 == 0, parent: level),
+                    1 => Saw("Saw" + n, 2, n % 2 == 0 ? 4 : -4, true, level),
+                    2 => Spawner("Spawner" + n, -6, n % 2 == 0 ? 4 : -4, 4, level),
+                    _ => WreckingBall("WreckingBall" + n, 0, n % 2 == 0 ? 4 : -4, level),
+                };
+        }
+        var tutorial = Obj("Tutorial", 0, 3, progression.levels[0]);
+        tutorial.AddComponent<DisableTextScript>();
+        tutorial.AddComponent<Text>().text = "Touch either side to run, above or below to switch and jump";
+
+        var chick = Obj("Chick", 6, 0, progression.levels[50]);
+        chick.tag = "Player";
+        var c = chick.AddComponent<Chick_Script>();
+        c.anim = chick.AddComponent<Animator>();
+        c.rb2D = chick.AddComponent<Rigidbody2D>();
+        c.sr = chick.AddComponent<SpriteRenderer>();
+        c.col = Box(chick, 0.5f, 0.6f, offsetY: 0.3f);
+        c.col.enabled = false;
+        c.dialogue = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+            c.dialogue[i] = Obj("Bubble" + i, 0, 1.2f, chick, false);
+        c.cage = Obj("Cage", 5, 2.2f, progression.levels[50]);
+        c.scoreTxt = controller.txt.gameObject;
+        c.sound = Sound("chirp");
+        c.phaseSound = Sound("phase");
+        c.effect = Engine.Prefab(Obj("PhaseEffect"));
+        c.effect.AddComponent<PhaseParticleEffectColorScript>().m_currentParticleEffect = c.effect.AddComponent<ParticleSystem>();
+    }
+
+    /// <summary>Scene 3: the end scene and its fireworks.</summary>
+    static void EndGame()
+    {
+        Obj("Main Camera").AddComponent<Camera>();
+        Obj("EndGame").AddComponent<EndGameSceneScript>();
+        var fireworks = Obj("Fireworks");
+        var f = fireworks.AddComponent<ParticleSoundScript>();
+        f.particle = fireworks.AddComponent<ParticleSystem>();
+        f.particle.startDelay = 0.5f;
+        f.particle.startLifetime = 2;
+        f.sfx = new[] { Sound("firework1"), Sound("firework2") };
+        f.rand = true;
     }
 }

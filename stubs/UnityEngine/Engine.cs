@@ -50,7 +50,7 @@ namespace UnityEngine
         /// </summary>
         public static void Load(int n)
         {
-            if (n < 0 || n >= scenes.Length || scenes[n].build == null)
+            if (n < 0 || n >= scenes.Length)
             {
                 Console.WriteLine("error: no scene " + n);
                 return;
