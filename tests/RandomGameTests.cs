@@ -267,4 +267,16 @@ public class RandomGameTests
         More("button Menu MenuClick", "wait 0.3");
         Assert.False(board.enabled);
     }
+
+    [Fact]
+    public void SpritesAndLiveParticlesTakeTheColourOfTheirWorld()
+    {
+        Random("put Key1 -6 -1");
+        Assert.Equal((Color.white, -1f), (Get<SpriteRenderer>("Key1").color, Obj("Key1").transform.localScale.y));
+        More("put Key1 -6 1");
+        Assert.Equal((Color.black, 1f), (Get<SpriteRenderer>("Key1").color, Obj("Key1").transform.localScale.y));
+        More("touch Spike1", "wait 1.5", "button GameController ContClick");
+        var particles = Get<ParticleSystem>("RestartEffect").particles;
+        Assert.Equal((Color.black, Color.white), (particles[0].color, particles[1].color));
+    }
 }
