@@ -100,19 +100,19 @@ namespace UnityEngine
                 Engine.Toggle(this, !was);
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
+            Send(new[] { this }, methodName, value, options);
+
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => Send(Engine.Tree(this).ToList(), methodName, null, options);
+
+        // Every method of that name on the objects' behaviours; with no receiver an error line, unless it is not required.
+        void Send(IEnumerable<GameObject> targets, string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
-            foreach (var b in GetComponents<MonoBehaviour>())
+            foreach (var b in targets.SelectMany(g => g.GetComponents<MonoBehaviour>()))
                 received |= Engine.Call(b, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Console.WriteLine("error: SendMessage " + methodName + " has no receiver on " + name);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            foreach (var g in Engine.Tree(this).ToList())
-                g.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
         }
 
         public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy);
