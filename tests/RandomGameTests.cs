@@ -132,7 +132,7 @@ public class RandomGameTests
         Assert.Contains("analytics: RecordDeath killedBy=Saw1", o);
         Assert.True(saw.blood.All(b => b.activeSelf) && Obj("Restart").activeSelf);
         More("button GameController ContClick", "wait 1.5");
-        Assert.False(saw.blood.Any(b => b.activeSelf));
+        Assert.DoesNotContain(saw.blood, b => b.activeSelf);
 
         Obj("WreckingBall2").SetActive(true);
         o = More("put WreckingBall2 1 -2", "touch WreckingBall2", "wait 1.5");
