@@ -88,15 +88,10 @@ namespace UnityEngine
                     b.started = true;
                     Call(b, "Start", null);
                 }
-            foreach (var step in new[] { "FixedUpdate", "Update", null, "LateUpdate" })
-            {
-                if (step == null)
-                    Resume(false);
-                else
-                    foreach (var b in Live())
-                        if (b.started)
-                            Call(b, step, null);
-            }
+            Each("FixedUpdate");
+            Each("Update");
+            Resume(false);
+            Each("LateUpdate");
             Resume(true);
             foreach (var g in doomed.ToList())
                 Kill(g);
@@ -106,6 +101,13 @@ namespace UnityEngine
                 pendingLoad = null;
                 Load(n);
             }
+        }
+
+        static void Each(string step)
+        {
+            foreach (var b in Live())
+                if (b.started)
+                    Call(b, step, null);
         }
 
         // Checked as each one is reached, so what an earlier script turns off this frame is skipped.
