@@ -51,12 +51,18 @@ namespace UnityEngine
         internal virtual Vector2 Size => new Vector2(1, 1);
         internal (Vector2 min, Vector2 max) Box => transform.Box(offset, Size);
 
-        internal bool Holds(Vector2 p) => Box.min.x <= p.x && p.x <= Box.max.x && Box.min.y <= p.y && p.y <= Box.max.y;
+        // Touching edges count as overlapping.
+        internal bool Overlaps((Vector2 min, Vector2 max) other)
+        {
+            var box = Box;
+            return box.min.x <= other.max.x && other.min.x <= box.max.x && box.min.y <= other.max.y && other.min.y <= box.max.y;
+        }
+
+        internal bool Holds(Vector2 p) => Overlaps((p, p));
 
         /// <summary>True when this box overlaps an enabled collider's box on a layer in the mask.</summary>
         public bool IsTouchingLayers(LayerMask layerMask) =>
-            enabled && Engine.Colliders().Any(c => c.gameObject != gameObject && (layerMask.value & (1 << c.gameObject.layer)) != 0
-                && Box.min.x <= c.Box.max.x && c.Box.min.x <= Box.max.x && Box.min.y <= c.Box.max.y && c.Box.min.y <= Box.max.y);
+            enabled && Engine.Colliders().Any(c => c.gameObject != gameObject && (layerMask.value & (1 << c.gameObject.layer)) != 0 && Overlaps(c.Box));
     }
 
     public class BoxCollider2D : Collider2D
