@@ -140,7 +140,8 @@ public class SawbladeScript : MonoBehaviour {
         if(col.gameObject.tag == "Player")
         {
             hit = true;
-            StartCoroutine(PlayerScript.playerScript.Death());
+            // The game controller runs the death routine: this blade may be gone before it ends.
+            GameControllerScript.gameControllerScript.StartCoroutine(PlayerScript.playerScript.Death());
             // The analytics object receives the killer, level and mode before the death is
             // recorded.
             PlayerScript.playerScript.analyticsObject.SendMessage("setKilledBy", gameObject.name);
@@ -151,8 +152,8 @@ public class SawbladeScript : MonoBehaviour {
             blood[1].SetActive(true);
             blood[2].SetActive(true);
             blood[3].SetActive(true);
-            // Swaps the live player for the dead body; the Death coroutine runs on the player
-            // script, so it keeps going.
+            // Swaps the live player for the dead body; the Death coroutine runs on the game
+            // controller, so it keeps going.
             PlayerScript.player.SetActive(false);
             PlayerScript.deadPlayer.SetActive(true);
         }

@@ -156,8 +156,11 @@ public class RandomGameTests
         Assert.Equal((Color.white, -1f, -0.5f), (saw.sr.color, saw.rb2D.gravityScale, saw.pr[0].gravityModifier));
         More("put Saw(Clone) 3 2");
         Assert.Equal((Color.black, 1f, 0.5f), (saw.sr.color, saw.rb2D.gravityScale, saw.pr[0].gravityModifier));
-        More("put Saw(Clone) 16 2");
+        // A saw that kills and then goes past the edge still lets the death buttons come.
+        More("touch Saw(Clone)", "put Saw(Clone) 16 2");
         Assert.Single(saws.Cast<Transform>());
+        More("wait 1.5");
+        Assert.True(Obj("Restart").activeSelf);
         More("button Saw(Clone) KillMe");
         Assert.Empty(saws.Cast<Transform>());
     }
