@@ -140,7 +140,6 @@ public class SawbladeScript : MonoBehaviour {
         if(col.gameObject.tag == "Player")
         {
             hit = true;
-            // The game controller runs the death routine: this blade may be gone before it ends.
             GameControllerScript.gameControllerScript.StartCoroutine(PlayerScript.playerScript.Death());
             // The analytics object receives the killer, level and mode before the death is
             // recorded.
