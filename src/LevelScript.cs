@@ -27,28 +27,24 @@ public class LevelScript : MonoBehaviour {
             if(ray.point.x > player.transform.position.x)
             {
                 // Moves toward the pointer at 5 units per second and faces that way.
-                int velX = 5;
                 Vector2 temp = playerRB2D.velocity;
-                temp.x = velX;
+                temp.x = 5;
                 playerRB2D.velocity = temp;
 
-                int locX = 1;
-                Vector3 temp3 = player.transform.localScale;
-                temp3.x = locX;
-                player.transform.localScale = temp3;
+                Vector3 scale = player.transform.localScale;
+                scale.x = 1;
+                player.transform.localScale = scale;
             }
             else if(ray.point.x < player.transform.position.x)
             {
                 
-                int velX = -5;
                 Vector2 temp = playerRB2D.velocity;
-                temp.x = velX;
+                temp.x = -5;
                 playerRB2D.velocity = temp;
 
-                int locX = -1;
-                Vector3 temp3 = player.transform.localScale;
-                temp3.x = locX;
-                player.transform.localScale = temp3;
+                Vector3 scale = player.transform.localScale;
+                scale.x = -1;
+                player.transform.localScale = scale;
             }
             // Side switching and jumping only happen while grounded.
             if(playerScript.onGround == true)
@@ -57,17 +53,15 @@ public class LevelScript : MonoBehaviour {
                 // within 0.1 of y = 0.
                 if (ray.point.y > 0 && player.transform.position.y < 0.1f && player.transform.position.y > -0.1f)
                 {
-                    int newLoc = 1;
-                    Vector3 temp2 = player.transform.localScale;
-                    temp2.y = newLoc;
-                    player.transform.localScale = temp2;
+                    Vector3 scale = player.transform.localScale;
+                    scale.y = 1;
+                    player.transform.localScale = scale;
                 }
                 if (ray.point.y < 0 && player.transform.position.y > -0.1f && player.transform.position.y < 0.1f && player.transform.position.y > -0.1f)
                 {
-                    int newLoc2 = -1;
-                    Vector3 temp4 = player.transform.localScale;
-                    temp4.y = newLoc2;
-                    player.transform.localScale = temp4;
+                    Vector3 scale = player.transform.localScale;
+                    scale.y = -1;
+                    player.transform.localScale = scale;
                 }
 
                 // Multiplying by scale y measures the distance in the current world's up
@@ -85,9 +79,8 @@ public class LevelScript : MonoBehaviour {
         else
         {
 
-            int velX = 0;
             Vector2 temp = playerRB2D.velocity;
-            temp.x = velX;
+            temp.x = 0;
             playerRB2D.velocity = temp;
 
         }
@@ -95,9 +88,8 @@ public class LevelScript : MonoBehaviour {
         // no hit, ray.point is zero, so this also stops near x = 0.
         if(Mathf.Abs(player.transform.position.x - ray.point.x) < 0.2f)
         {
-            int velX = 0;
             Vector2 temp = playerRB2D.velocity;
-            temp.x = velX;
+            temp.x = 0;
             playerRB2D.velocity = temp;
         }
 

@@ -57,17 +57,15 @@ public class PlayerScript : MonoBehaviour {
         // Zero velocity counts as facing left, so a stopped player always turns to face left.
         if(rb2D.velocity.x > 0)
         {
-            int temp = 1;
-            Vector3 temp2 = transform.localScale;
-            temp2.x = temp;
-            transform.localScale = temp2;
+            Vector3 scale = transform.localScale;
+            scale.x = 1;
+            transform.localScale = scale;
         }
         else
         {
-            int temp = -1;
-            Vector3 temp2 = transform.localScale;
-            temp2.x = temp;
-            transform.localScale = temp2;
+            Vector3 scale = transform.localScale;
+            scale.x = -1;
+            transform.localScale = scale;
         }
 
         // The upper world draws the player black and the lower world draws it white.
@@ -100,33 +98,28 @@ public class PlayerScript : MonoBehaviour {
     }
     public void MoveLeft()
     {
-        int temp = -1;
-        Vector3 temp2 = transform.localScale;
-        temp2.x = temp;
-        transform.localScale = temp2;
-        int temp9 = -5;
-        Vector2 temp4 = rb2D.velocity;
-        temp4.x = temp9;
-        rb2D.velocity = temp4;
+        Vector3 scale = transform.localScale;
+        scale.x = -1;
+        transform.localScale = scale;
+        Vector2 velocity = rb2D.velocity;
+        velocity.x = -5;
+        rb2D.velocity = velocity;
     }
 
     public void Stop()
     {
-        int temp8 = 0;
-        Vector2 temp3 = rb2D.velocity;
-        temp3.x = temp8;
-        rb2D.velocity = temp3;
+        Vector2 velocity = rb2D.velocity;
+        velocity.x = 0;
+        rb2D.velocity = velocity;
     }
     public void MoveRight()
     {
-        int temp = 1;
-        Vector3 temp2 = transform.localScale;
-        temp2.x = temp;
-        transform.localScale = temp2;
-        int temp9 = 5;
-        Vector2 temp4 = rb2D.velocity;
-        temp4.x = temp9;
-        rb2D.velocity = temp4;
+        Vector3 scale = transform.localScale;
+        scale.x = 1;
+        transform.localScale = scale;
+        Vector2 velocity = rb2D.velocity;
+        velocity.x = 5;
+        rb2D.velocity = velocity;
     }
 
     public void Jump()
@@ -178,20 +171,18 @@ public class PlayerScript : MonoBehaviour {
     {
         if (onGround == true)
         {
-            int temp = 1;
-            Vector3 temp2 = transform.localScale;
-            temp2.y = temp;
-            transform.localScale = temp2;
+            Vector3 scale = transform.localScale;
+            scale.y = 1;
+            transform.localScale = scale;
         }
     }
     public void SwitchBottom()
     {
         if (onGround == true)
         {
-            int temp = -1;
-            Vector3 temp2 = transform.localScale;
-            temp2.y = temp;
-            transform.localScale = temp2;
+            Vector3 scale = transform.localScale;
+            scale.y = -1;
+            transform.localScale = scale;
         }
     }
 
@@ -219,26 +210,22 @@ public class PlayerScript : MonoBehaviour {
         // left.
         if(col.gameObject.tag == "LeftWall")
         {
-            int temp = 7;
-            Vector3 temp2 = transform.position;
-            temp2.x = temp;
-            transform.position = temp2;
-            int temp10 = -5;
-            Vector2 temp11 = rb2D.velocity;
-            temp11.x = temp10;
-            rb2D.velocity = temp11;
+            Vector3 position = transform.position;
+            position.x = 7;
+            transform.position = position;
+            Vector2 velocity = rb2D.velocity;
+            velocity.x = -5;
+            rb2D.velocity = velocity;
         }
         // The right wall sends the player to x = -7 and keeps it moving right.
         if(col.gameObject.tag == "RightWall")
         {
-            int temp = -7;
-            Vector3 temp2 = transform.position;
-            temp2.x = temp;
-            transform.position = temp2;
-            int temp10 = 5;
-            Vector2 temp11 = rb2D.velocity;
-            temp11.x = temp10;
-            rb2D.velocity = temp11;
+            Vector3 position = transform.position;
+            position.x = -7;
+            transform.position = position;
+            Vector2 velocity = rb2D.velocity;
+            velocity.x = 5;
+            rb2D.velocity = velocity;
         }
     }
 }

@@ -48,16 +48,14 @@ public class SawbladeScript : MonoBehaviour {
                 ran2 = Random.Range(0, 2);
                 if (ran2 == 0)
                 {
-                    int x = -4;
                     Vector3 temp = transform.position;
-                    temp.y = x;
+                    temp.y = -4;
                     transform.position = temp;
                 }
                 else
                 {
-                    int x = 4;
                     Vector3 temp = transform.position;
-                    temp.y = x;
+                    temp.y = 4;
                     transform.position = temp;
                 }
             }
@@ -189,16 +187,14 @@ public class SawbladeScript : MonoBehaviour {
             ran2 = Random.Range(0, 2);
             if (ran2 == 0)
             {
-                int x = -4;
                 Vector3 temp = transform.position;
-                temp.y = x;
+                temp.y = -4;
                 transform.position = temp;
             }
             else
             {
-                int x = 4;
                 Vector3 temp = transform.position;
-                temp.y = x;
+                temp.y = 4;
                 transform.position = temp;
             }
         }

@@ -19,10 +19,9 @@ public class WreckingBallScript : MonoBehaviour
         // way.
         rb2D.AddTorque(speed * transform.localScale.x);
 
-        int z = 180;
-        var tempVector31 = transform.eulerAngles;
-        tempVector31.z = z;
-        transform.eulerAngles = tempVector31;
+        var angles = transform.eulerAngles;
+        angles.z = 180;
+        transform.eulerAngles = angles;
     }
 
     public virtual void Update()
@@ -32,19 +31,17 @@ public class WreckingBallScript : MonoBehaviour
         if (!(transform.position.y >= 0))
         {
             sr.color = Color.white;
-            int y = -4;
-            var tempVector31 = transform.position;
-            tempVector31.y = y;
-            transform.position = tempVector31;
+            var position = transform.position;
+            position.y = -4;
+            transform.position = position;
         }
 
         if (!(transform.position.y <= 0))
         {
             sr.color = Color.black;
-            int y = 4;
-            var tempVector31 = transform.position;
-            tempVector31.y = y;
-            transform.position = tempVector31;
+            var position = transform.position;
+            position.y = 4;
+            transform.position = position;
         }
     }
 
