@@ -156,12 +156,12 @@ public class Chick_Script : MonoBehaviour {
 		
 		rb2D.velocity = new Vector2(0, rb2D.velocity.y);
 		
-		GameObject effectClone = (GameObject)Instantiate(effect, new Vector3(transform.position.x, transform.position.y + 0.5f, 0), Quaternion.identity);
+		Instantiate(effect, new Vector3(transform.position.x, transform.position.y + 0.5f, 0), Quaternion.identity);
 		yield return new WaitForSeconds(0.4f);
 		
 		// This effect marks the spot below the floor where PhaseDown places the creature (x
 		// -4.62).
-		GameObject effectClone2 = (GameObject)Instantiate(effect, new Vector3(-4.62f, -2.8f, 0), Quaternion.identity);
+		Instantiate(effect, new Vector3(-4.62f, -2.8f, 0), Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
 		
 		StartCoroutine(PhaseDown());
@@ -193,11 +193,11 @@ public class Chick_Script : MonoBehaviour {
 		rb2D.velocity = new Vector2(0, rb2D.velocity.y);
 		yield return new WaitForSeconds(1);
 		
-		GameObject effectClone = (GameObject)Instantiate(effect, new Vector3(transform.position.x, transform.position.y - 0.5f, 0), Quaternion.identity);
+		Instantiate(effect, new Vector3(transform.position.x, transform.position.y - 0.5f, 0), Quaternion.identity);
 		yield return new WaitForSeconds(0.4f);
 		
 		// The second effect appears at y 2.9, near where PhaseUp places the creature at y 2.5.
-		GameObject effectClone2 = (GameObject)Instantiate(effect, new Vector3((transform.position.x - 0.2f), 2.9f, 0), Quaternion.identity);
+		Instantiate(effect, new Vector3((transform.position.x - 0.2f), 2.9f, 0), Quaternion.identity);
 		yield return new WaitForSeconds(0.1f);
 		
 		StartCoroutine(PhaseUp());

@@ -26,7 +26,7 @@ public class StartButtonScript : MonoBehaviour
         {
             played = true;
             // SFX is stored as 0 or 1, so the volume is either mute or full.
-            AudioSource.PlayClipAtPoint(sound, transform.position, (float)PlayerPrefs.GetInt("SFX"));
+            AudioSource.PlayClipAtPoint(sound, transform.position, PlayerPrefs.GetInt("SFX"));
         }
         // The 0.27 s delay gives the click time to be heard before the scene changes.
         yield return new WaitForSeconds(.27f);
